@@ -21,13 +21,13 @@ public class LjudUppspelare : MonoBehaviour
 	{
 		ljudKlippsTid = ljudKlipp.length;
 		ljudKälla = gameObject.GetComponent<AudioSource>();
-		SpelaLjudklippVidPunkt(ljudKlipp);
+		Starta();
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if (loping && !spelarLjud)
+		if (loping && körs && !spelarLjud)
 		{
 			SpelaLjudklippVidPunkt(ljudKlipp);
 		}
@@ -65,9 +65,9 @@ public class LjudUppspelare : MonoBehaviour
 			
 		// The 0 to 100 volume settings are divided by 100 before PlayOneShot.
 		if (ljudTyp == LjudTyp.Ambient)
-			volume = GameManager.Instance.ambientVolume / 100;
+			volume = GameManager.Instance.ambientVolume / 100f;
 		else if (ljudTyp == LjudTyp.Musik)
-			volume = GameManager.Instance.musicVolume / 100;
+			volume = GameManager.Instance.musicVolume / 100f;
 		
 		// While the clip still counts as playing, further calls start no second, overlapping shot.
 		if(!spelarLjud)

@@ -82,6 +82,9 @@ public class MainMenuObject : MonoBehaviour {
                 SoundOptions.SetActive(true);
                 Exit.SetActive(true);
                 break;
+            case "Exit":
+                Application.Quit();
+                break;
             case "IncrementAmbient":
             // Adding only at 95 or less keeps steps of 5 within 0 to 100: 95 becomes 100, 100
             // stays. The decrements mirror this, 5 becomes 0 and 0 stays.

@@ -48,16 +48,16 @@ private float fallspeed;
 		Vector3 moveDir = Vector3.zero;
 		
 		if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow) || OVRGamepadController.GPC_GetAxis(1) > 0.0f)
-			moveDir += transform.forward * Mathf.Abs(OVRGamepadController.GPC_GetAxis(1));
+			moveDir += transform.forward * (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.UpArrow) ? 1 : Mathf.Abs(OVRGamepadController.GPC_GetAxis(1)));
 		
 		if (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow) || OVRGamepadController.GPC_GetAxis(1) < 0.0f)
-			moveDir += -transform.forward * Mathf.Abs(OVRGamepadController.GPC_GetAxis(1));
+			moveDir += -transform.forward * (Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.DownArrow) ? 1 : Mathf.Abs(OVRGamepadController.GPC_GetAxis(1)));
 		
 		if (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow) || OVRGamepadController.GPC_GetAxis(0) > 0.0f)
-			moveDir += transform.right * Mathf.Abs(OVRGamepadController.GPC_GetAxis(0));
+			moveDir += transform.right * (Input.GetKey(KeyCode.D) || Input.GetKey(KeyCode.RightArrow) ? 1 : Mathf.Abs(OVRGamepadController.GPC_GetAxis(0)));
 		
 		if (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow) || OVRGamepadController.GPC_GetAxis(0) < 0.0f)
-			moveDir += -transform.right * Mathf.Abs(OVRGamepadController.GPC_GetAxis(0));
+			moveDir += -transform.right * (Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.LeftArrow) ? 1 : Mathf.Abs(OVRGamepadController.GPC_GetAxis(0)));
 
 		if (Input.GetKey(KeyCode.LeftShift) || OVRGamepadController.GPC_GetButton(1))
 			moveDir *= runSpeed;
