@@ -28,7 +28,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: Awake, Start, Update, then OnTriggerEnter for new overlaps with a trigger.
+		/// One frame: Awake, Start, Update, then OnTriggerEnter where a character controller (the only moving
+		/// body here) newly overlaps a trigger.
 		/// </summary>
 		public static void Frame()
 		{
@@ -58,7 +59,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && a.Overlaps(b) && now.Add((a, b)) && !touching.Contains((a, b)))
+					if ((a.isTrigger || b.isTrigger) && (a is CharacterController || b is CharacterController) && a.Overlaps(b) && now.Add((a, b)) && !touching.Contains((a, b)))
 					{
 						Enter(a, b);
 						Enter(b, a);
@@ -165,6 +166,7 @@ namespace UnityEngine
 
 		public static void Quit()
 		{
+			Engine.log.Add("application: quit");
 			Engine.quit = true;
 		}
 	}

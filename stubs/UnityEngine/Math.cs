@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return FormattableString.Invariant($"({x:F1}, {y:F1}, {z:F1})");
+			return FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
 		}
 	}
 
