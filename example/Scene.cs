@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Scene
 {
-	public static readonly string[] menuItems = { "DecrementMusic", "IncrementMusic", "MusicVolume", "AudioTitle", "Return",
+	static readonly string[] menuItems = { "DecrementMusic", "IncrementMusic", "MusicVolume", "AudioTitle", "Return",
 		"Resume", "SoundOptions", "Exit", "AmbientVolume", "IncrementAmbient", "DecrementAmbient" };
 
 	public GameObject player;
