@@ -37,9 +37,9 @@ public class Scene
 		steps.world1steps = new AudioClip { name = "Step1", length = 0.3f };
 		steps.world2steps = new AudioClip { name = "Step2", length = 0.3f };
 		s.body = s.player.AddComponent<MazeCharacterController>();
-		s.body.speed = 0.1f;
-		s.body.runSpeed = 0.2f;
-		s.body.jumpheight = 0.5f;
+		s.body.speed = 5;
+		s.body.runSpeed = 10;
+		s.body.jumpheight = 3;
 		s.rig = Make("CameraRig", s.player.transform, 0, 1.6f, 0).AddComponent<OVRCameraController>();
 		GameObject head = Make("Head", s.rig.transform, 0, 1.6f, 0);
 		head.AddComponent<Camera>();

@@ -34,7 +34,8 @@ public class GameManager : MonoBehaviour
 
 	private void Awake()
 	{
-		// The first instance survives scene loads, and later copies destroy their own object.
+		// The first instance survives scene loads; later copies hand it their level's player and menu
+		// and destroy their own object.
 		if(Instance == null)
 		{
 			Instance = this;
@@ -42,16 +43,17 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
+			Instance.mainMenu = mainMenu;
 			Destroy(gameObject);
 		}
 		
-		player = GameObject.FindWithTag ("Player");
-		if(player == null)
+		Instance.player = GameObject.FindWithTag ("Player");
+		if(Instance.player == null)
 		{
 			Debug.Log("No player found with tag 'Player'");
 		}
 		
-		mm = mainMenu.GetComponent<MainMenuObject>();
+		Instance.mm = mainMenu.GetComponent<MainMenuObject>();
 	}
 
 	private void Update()

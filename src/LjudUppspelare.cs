@@ -57,6 +57,7 @@ public class LjudUppspelare : MonoBehaviour
 	{
 		körs = false;
 		spelarLjud = false;
+		ljudKälla.Stop();
 	}
 	
 	public void SpelaLjudklippVidPunkt(AudioClip _ljudKlipp)

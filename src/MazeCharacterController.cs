@@ -85,7 +85,7 @@ private float fallspeed;
         fallspeed +=  Physics.gravity.y * Time.deltaTime * gravityModifier;
         moveDir += new Vector3(0, moveDir.y + fallspeed, 0);
 				
-		characterController.Move(moveDir);
+		characterController.Move(moveDir * Time.deltaTime);
 	}
 	
 	void UpdateRotation()
@@ -129,8 +129,9 @@ private float fallspeed;
 
     void CheckIfGrounded()
     {
-        // Only the change from air to ground resets fallspeed and isGrounded.
-        if (characterController.isGrounded == true && isGrounded == false)
+        // Every frame on the ground resets fallspeed and isGrounded, so no fall speed builds up while
+        // standing.
+        if (characterController.isGrounded == true)
         {
 			fallspeed = 0;
             isGrounded = true;

@@ -198,18 +198,26 @@ public class JobTests
 	[Fact]
 	public void WalkRunFallAndJumpOnlyFromTheGround()
 	{
-		Run(10, KeyCode.W);
+		// Steps are scaled by the frame time: twice the frames at half the time go as far.
+		Time.deltaTime = 0.01f;
+		Run(20, KeyCode.W);
+		Time.deltaTime = 0.02f;
 		Run(10, KeyCode.UpArrow, KeyCode.LeftShift);
 		OVRGamepadController.axes[0] = 0.5f;
 		Run(10);
 		OVRGamepadController.axes.Clear();
 		Assert.Equal("(0.50, 0.00, 3.00)", s.player.transform.position.ToString());
 		Press(KeyCode.Space);
-		Assert.True(s.player.transform.position.y > 0.5f);
+		Assert.True(s.player.transform.position.y > 0.1f);
 		Run(2);
 		Press(KeyCode.Space);
-		Run(8);
+		Run(72);
 		Assert.Equal(0, s.player.transform.position.y);
+		// Standing builds up no fall speed, so a fall from a raised spot starts slowly.
+		Run(100);
+		ps.World2SavePosition.transform.position = new Vector3(20, 2, 0);
+		Press(KeyCode.Q);
+		Assert.True(s.player.transform.position.y > 1.9f);
 	}
 
 	[Fact]
@@ -275,11 +283,16 @@ public class JobTests
 		first.ambientVolume = 30;
 		Application.LoadLevel("Level2");
 		Run(1);
-		Scene.Build();
+		Scene level2 = Scene.Build();
 		Run(1);
 		Assert.Same(first, GameManager.Instance);
 		Assert.Single(Engine.objects, g => g.GetComponent<GameManager>() != null);
 		Assert.True(Played("Ambience plays Wind at volume 0.3"));
+		// The survivor takes over the new level's player and menu.
+		Press(KeyCode.Q);
+		Assert.True(level2.player.GetComponent<PlayerScript>().World2.activeSelf);
+		Press(KeyCode.JoystickButton7);
+		Assert.True(level2.menu.activeSelf);
 	}
 
 	[Fact]

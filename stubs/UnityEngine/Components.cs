@@ -35,6 +35,11 @@ namespace UnityEngine
 		{
 			Engine.log.Add(FormattableString.Invariant($"sound: {gameObject.name} plays {_clip.name} at volume {_volume}"));
 		}
+
+		public void Stop()
+		{
+			Engine.log.Add($"sound: {gameObject.name} stops");
+		}
 	}
 
 	public static class Debug

@@ -20,6 +20,7 @@ namespace UnityEngine
 			touching.Clear();
 			quit = false;
 			Time.time = 0;
+			Time.deltaTime = 0.02f;
 			Input.keys.Clear();
 			Input.lastKeys.Clear();
 			Input.mouseX = 0;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the scene's objects, their components and transforms.
 using System.Collections;
 using System.Collections.Generic;
+#pragma warning disable CS0660, CS0661 // == is Unity's null test; Equals stays reference equality
 
 namespace UnityEngine
 {
@@ -17,7 +18,20 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object _object)
 		{
-			return _object != null && !_object.IsDestroyed();
+			return !ReferenceEquals(_object, null) && !_object.IsDestroyed();
+		}
+
+		/// <summary>
+		/// As in Unity, a destroyed object equals null.
+		/// </summary>
+		public static bool operator ==(Object _a, Object _b)
+		{
+			return ReferenceEquals(_a, _b) || (!_a && !_b);
+		}
+
+		public static bool operator !=(Object _a, Object _b)
+		{
+			return !(_a == _b);
 		}
 
 		public static void Destroy(Object _object)
@@ -52,7 +66,7 @@ namespace UnityEngine
 
 		internal override bool IsDestroyed()
 		{
-			return destroyed || (transform.parent != null && transform.parent.gameObject.IsDestroyed());
+			return destroyed || (!ReferenceEquals(transform.parent, null) && transform.parent.gameObject.IsDestroyed());
 		}
 
 		public void SetActive(bool _value)
