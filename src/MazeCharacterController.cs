@@ -95,8 +95,6 @@ private float fallspeed;
 		float sign = (Vector3.Cross(transform.forward, cameraController.GetLeftCamera().transform.forward).y > 0) ? 1 :- 1;
         float angle = Vector3.Angle(transform.forward, cameraController.GetLeftCamera().transform.forward);
 		
-		float diff = sign * angle;
-		
         // Past maxHeadRotation the body turns 1 degree per frame toward the head until the angle
         // is back within the limit.
         if (angle > maxHeadRotation)
